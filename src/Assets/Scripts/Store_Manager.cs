@@ -324,6 +324,7 @@ public class Store_Manager : MonoBehaviour{
 	}
 
 	private void Update() {
+		caluculate_Time_for_bonus();
 		//check initial cash value;
 		cash = PlayerPrefs.GetInt("p_Cash");
 

@@ -175,7 +175,7 @@ public class Menu_Manager : MonoBehaviour {
 			anim_played = false;
 			if(isEscape){
 				if (menu.activeInHierarchy && inapp_cash_dialogue.activeSelf == false && ad_life_dialogue.activeSelf==false && temploading.activeSelf == false) {
-							
+					play_click_anim_active();
 				}
 				else if (levelsDialogue.activeInHierarchy && inapp_cash_dialogue.activeSelf == false && ad_life_dialogue.activeSelf==false && temploading.activeSelf == false) {
 					isEscape = !isEscape;
