@@ -10,7 +10,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 //each test builds the menu scene as the example does and drives it as a user would
-public class MenuTests {
+public class MenuTests : IDisposable {
 	readonly string prefs = Path.GetTempFileName();
 	readonly StringWriter output = new StringWriter();
 	Dictionary<string, GameObject> scene;
@@ -24,6 +24,10 @@ public class MenuTests {
 		MyAudioSettings.soundEffects = 1;
 		Game_Manager.isLevel_Continue = false;
 		Game_Manager.current_Level_unlocked = 0;
+	}
+
+	public void Dispose(){
+		File.Delete(prefs);
 	}
 
 	//a new scene and its first frame, over the saved keys (the file as it is when null)
@@ -43,8 +47,10 @@ public class MenuTests {
 		}
 	}
 
-	bool Shown(string name){
-		return scene[name].activeSelf;
+	//the objects named first are shown, those named second hidden
+	void Showing(string shown, string hidden){
+		Assert.All(shown.Split(' ', StringSplitOptions.RemoveEmptyEntries), name => Assert.True(scene[name].activeSelf, name + " shown"));
+		Assert.All(hidden.Split(' ', StringSplitOptions.RemoveEmptyEntries), name => Assert.False(scene[name].activeSelf, name + " hidden"));
 	}
 
 	string Text(string name){
@@ -59,14 +65,14 @@ public class MenuTests {
 	[Fact]
 	public void FirstStart_SavesDefaultsAndShowsPlaneZeroAndLevelOne(){
 		Open();
+		//read back from the file
 		PlayerPrefs.path = prefs;
 		Assert.Equal(1, PlayerPrefs.GetInt("level_Unlocked"));
 		Assert.Equal(0, PlayerPrefs.GetInt("level_played"));
 		Assert.Equal(0, PlayerPrefs.GetInt("p_Cash"));
 		Assert.Equal("true", PlayerPrefs.GetString("AdStatus"));
 		AssertLife(30000);
-		Assert.True(Shown("players0") && Shown("menu") && Shown("static_plane"));
-		Assert.False(Shown("players1") || Shown("previous") || Shown("store_obj"));
+		Showing("players0 menu static_plane", "players1 previous store_obj");
 		Assert.Equal("50 %", Text("Accessories_percent0"));
 		Assert.Equal("55 %", Text("Accessories_percent3"));
 		Assert.Equal("1", Text("level_Number_Text"));
@@ -79,32 +85,28 @@ public class MenuTests {
 		menu.play();
 		Assert.Contains("[Android] currentActivity.ShowAD()", output.ToString());
 		Do("wait 1.5");
-		Assert.True(Shown("temploading"));
+		Showing("temploading", "");
 		Do("wait 1.6");
-		Assert.True(Shown("store_obj") && Shown("container_Slider"));
-		Assert.False(Shown("menu") || Shown("static_plane") || Shown("temploading"));
+		Showing("store_obj container_Slider", "menu static_plane temploading");
 	}
 
 	[Fact]
 	public void BrowsePlanes_ShowsPlanePriceAndAccessoriesWithArrowsAtTheEnds(){
 		Open();
 		store.Next_player();
-		Assert.True(Shown("players1") && Shown("previous") && Shown("next") && Shown("price_container"));
-		Assert.False(Shown("players0") || Shown("owned"));
+		Showing("players1 previous next price_container", "players0 owned");
 		Assert.Equal("20000", Text("plane_Price"));
 		Assert.Equal("60 %", Text("Accessories_percent0"));
 		Do("Store_Manager Next_player", "Store_Manager Next_player", "Store_Manager Next_player");
 		Assert.Equal("80000", Text("plane_Price"));
-		Assert.False(Shown("next"));
+		Showing("", "next");
 		store.plane2_click();
-		Assert.True(Shown("players2"));
-		Assert.False(Shown("players4"));
+		Showing("players2", "players4");
 		Assert.Equal("40000", Text("plane_Price"));
 		Assert.Equal("70 %", Text("Accessories_percent2"));
 		store.Previous_player();
 		store.Previous_player();
-		Assert.True(Shown("players0") && Shown("owned"));
-		Assert.False(Shown("previous") || Shown("price_container"));
+		Showing("players0 owned", "previous price_container");
 	}
 
 	[Fact]
@@ -113,13 +115,12 @@ public class MenuTests {
 		Do("Store_Manager Next_player", "Store_Manager buy_plane");
 		Assert.Equal(10000, PlayerPrefs.GetInt("p_Cash"));
 		Assert.Equal(1, PlayerPrefs.GetInt("plane_1"));
-		Assert.True(Shown("owned"));
-		Assert.False(Shown("price_container"));
+		Showing("owned", "price_container");
 
 		Do("Store_Manager Next_player", "Store_Manager buy_plane");
 		Assert.Equal(10000, PlayerPrefs.GetInt("p_Cash"));
 		Assert.Equal(0, PlayerPrefs.GetInt("plane_2"));
-		Assert.False(Shown("owned"));
+		Showing("", "owned");
 		Assert.Contains("[Android] currentActivity.PlayVideo(2)", output.ToString());
 	}
 
@@ -127,18 +128,16 @@ public class MenuTests {
 	public void Coins_UpdateCashClosesTheDialogueAndTheTextsFollow(){
 		Open();
 		store.inapp_cash();
-		Assert.True(Shown("inapp_cash_dialogue") && Shown("purchase_c_bundle20") && Shown("purchase_c_bundle30"));
-		Assert.False(Shown("purchase_c_bundle21"));
+		Showing("inapp_cash_dialogue purchase_c_bundle20 purchase_c_bundle30", "purchase_c_bundle21");
 		store.Update_Cash(30000);
 		Do("wait 0.1");
 		Assert.Equal(30000, PlayerPrefs.GetInt("p_Cash"));
-		Assert.False(Shown("inapp_cash_dialogue"));
+		Showing("", "inapp_cash_dialogue");
 		Assert.All(new[] { "cash_Menu0", "cash_Menu1", "cash_Menu2" }, t => Assert.Equal("30000", Text(t)));
 
 		PlayerPrefs.SetString("AdStatus", "false");
 		store.inapp_cash();
-		Assert.True(Shown("purchase_c_bundle21") && Shown("purchase_c_bundle31"));
-		Assert.False(Shown("purchase_c_bundle20"));
+		Showing("purchase_c_bundle21 purchase_c_bundle31", "purchase_c_bundle20");
 	}
 
 	[Fact]
@@ -155,9 +154,9 @@ public class MenuTests {
 		store.reward_life_bundle2_inapp();
 		AssertLife(330000);
 		store.Show_ad_life_dialogue();
-		Assert.True(Shown("ad_life_dialogue"));
+		Showing("ad_life_dialogue", "");
 		store.close_ad_life_dialogue();
-		Assert.False(Shown("ad_life_dialogue"));
+		Showing("", "ad_life_dialogue");
 	}
 
 	[Fact]
@@ -168,16 +167,14 @@ public class MenuTests {
 		store.BuyPlane6Success();
 		Assert.Equal(new[] { 0, 1, 1, 1 }, new[] { 1, 2, 3, 4 }.Select(p => PlayerPrefs.GetInt("plane_" + p)));
 		store.plane2_click();
-		Assert.True(Shown("owned"));
-		Assert.False(Shown("price_container"));
+		Showing("owned", "price_container");
 	}
 
 	[Fact]
 	public void LevelSelection_TypesTheMissionAndLocksLevelsNotYetUnlocked(){
 		Open();
 		Do("Menu_Manager play", "wait 3.1", "Store_Manager select_level_dialogue");
-		Assert.True(Shown("levelsDialogue") && Shown("start"));
-		Assert.False(Shown("store_obj") || Shown("start_disable"));
+		Showing("levelsDialogue start", "store_obj start_disable");
 		Assert.Equal("1", Text("level_Number_Text"));
 		Assert.Equal("击", Text("mission0"));
 		Do("wait 2");
@@ -186,24 +183,21 @@ public class MenuTests {
 		menu.level2_Button();
 		Assert.Equal("2", Text("level_Number_Text"));
 		Assert.Equal("", Text("missions_Text"));
-		Assert.True(Shown("start_disable") && Shown("UnLockBoard") && Shown("levels_buttons1"));
-		Assert.False(Shown("start") || Shown("levels_buttons0"));
+		Showing("start_disable UnLockBoard levels_buttons1", "start levels_buttons0");
 		Assert.False(scene["mission0"].GetComponent<Text>().enabled);
 		Do("wait 2");
 		Assert.Equal("摧毁敌方雷达站", Text("mission1"));
 
 		menu.levelToMenu();
 		Do("wait 1.1");
-		Assert.True(Shown("store_obj"));
-		Assert.False(Shown("levelsDialogue"));
+		Showing("store_obj", "levelsDialogue");
 	}
 
 	[Fact]
 	public void LevelSelection_OpensAnUnlockedLevel(){
 		Open("level_Unlocked=4\nlevel_played=3");
 		menu.level4_Button();
-		Assert.True(Shown("start") && Shown("levels_buttons3"));
-		Assert.False(Shown("start_disable") || Shown("UnLockBoard") || Shown("locked_levels"));
+		Showing("start levels_buttons3", "start_disable UnLockBoard locked_levels");
 		Assert.Equal("花费 : 30000", Text("missions_Text"));
 	}
 
@@ -212,10 +206,9 @@ public class MenuTests {
 		Game_Manager.isLevel_Continue = true;
 		Game_Manager.current_Level_unlocked = 3;
 		Open();
-		Assert.True(Shown("store_obj"));
-		Assert.False(Shown("menu") || Shown("static_plane"));
+		Showing("store_obj", "menu static_plane");
 		Do("wait 1.1");
-		Assert.True(Shown("container_Slider"));
+		Showing("container_Slider", "");
 		store.select_level_dialogue();
 		Assert.Equal("3", Text("level_Number_Text"));
 	}
@@ -224,12 +217,12 @@ public class MenuTests {
 	public void LoadLevel_LoadsTheNextSceneTwoSecondsLater(){
 		Open();
 		menu.load_level();
-		Assert.True(Shown("loading"));
+		Showing("loading", "");
 		Do("wait 1.9");
 		Assert.Equal(-1, SceneManager.loadedScene);
 		Do("wait 0.2");
 		Assert.Equal(2, SceneManager.loadedScene);
-		Assert.True(Shown("loadingSlider"));
+		Showing("loadingSlider", "");
 		menu.startLevel();
 		Assert.Equal(1, SceneManager.loadedScene);
 	}
@@ -240,8 +233,7 @@ public class MenuTests {
 		Assert.Equal("0", Text("life_cash_menu"));
 		store.close_ad_life_dialogue();
 		menu.load_level();
-		Assert.True(Shown("ad_life_dialogue"));
-		Assert.False(Shown("loading"));
+		Showing("ad_life_dialogue", "loading");
 		Do("wait 2.1");
 		Assert.Equal(-1, SceneManager.loadedScene);
 	}
@@ -250,27 +242,23 @@ public class MenuTests {
 	public void Settings_SaveSoundAndMusicAndANewSceneRestoresThem(){
 		Open();
 		menu.setting();
-		Assert.True(Shown("settingDialogue"));
-		Assert.False(Shown("menu"));
+		Showing("settingDialogue", "menu");
 		menu.MenuSound_click(false);
 		menu.MenuMusic_click(false);
 		Assert.Equal(0, PlayerPrefs.GetInt("SFX"));
 		Assert.Equal(0, PlayerPrefs.GetInt("BackgroundSound"));
-		Assert.True(Shown("soundOff") && Shown("musicOff"));
-		Assert.False(Shown("soundOn") || Shown("musicOn"));
+		Showing("soundOff musicOff", "soundOn musicOn");
 		Assert.True(scene["planeSound"].GetComponent<AudioSource>().mute && scene["flySound"].GetComponent<AudioSource>().mute);
 		Assert.False(scene["bgMusic"].GetComponent<AudioSource>().isPlaying);
 		output.GetStringBuilder().Clear();
 		menu.backToMenu();
 		Do("wait 1.1");
-		Assert.True(Shown("menu") && Shown("static_plane"));
-		Assert.False(Shown("settingDialogue"));
+		Showing("menu static_plane", "settingDialogue");
 
 		MyAudioSettings.background = 1;
 		MyAudioSettings.soundEffects = 1;
 		Open(null);
-		Assert.True(Shown("soundOff") && Shown("musicOff"));
-		Assert.False(Shown("soundOn") || Shown("musicOn"));
+		Showing("soundOff musicOff", "soundOn musicOn");
 		Assert.Equal("", output.ToString());
 		menu.MenuMusic_click(true);
 		menu.MenuSound_click(true);
@@ -284,23 +272,19 @@ public class MenuTests {
 	public void StoreToMenu_PutsBackPlaneZeroUnlessTheShownPlaneIsOwned(string savedKeys, int planeShown){
 		Open(savedKeys);
 		Do("Menu_Manager play", "wait 3.1", "Store_Manager Next_player", "Menu_Manager storeToMenu", "wait 1.1");
-		Assert.True(Shown("menu") && Shown("static_plane") && Shown("players" + planeShown));
-		Assert.False(Shown("store_obj") || Shown("players" + (1 - planeShown)));
+		Showing("menu static_plane players" + planeShown, "store_obj players" + (1 - planeShown));
 	}
 
 	[Fact]
 	public void Escape_OnTheMenuOpensTheQuitDialogue(){
 		Open();
 		Do("key Escape");
-		Assert.True(Shown("quitDialogue"));
-		Assert.False(Shown("menu"));
+		Showing("quitDialogue", "menu");
 		Do("wait 2.5", "key Escape", "wait 1.1");
-		Assert.True(Shown("menu"));
-		Assert.False(Shown("quitDialogue"));
+		Showing("menu", "quitDialogue");
 
 		Do("wait 1", "key Escape", "Menu_Manager noButton", "wait 1.1");
-		Assert.True(Shown("menu"));
-		Assert.False(Shown("quitDialogue"));
+		Showing("menu", "quitDialogue");
 		Do("wait 1", "key Escape", "Menu_Manager yesButton");
 		Assert.True(Application.quitRequested);
 	}
@@ -309,30 +293,27 @@ public class MenuTests {
 	public void Escape_GoesBackOneScreen(){
 		Open();
 		Do("Menu_Manager play", "wait 4.1", "Store_Manager select_level_dialogue", "key Escape", "wait 1.1");
-		Assert.True(Shown("store_obj"));
-		Assert.False(Shown("levelsDialogue"));
+		Showing("store_obj", "levelsDialogue");
 		Do("wait 1", "key Escape", "wait 1.1");
-		Assert.True(Shown("menu"));
-		Assert.False(Shown("store_obj"));
+		Showing("menu", "store_obj");
 		Do("wait 1", "Menu_Manager setting", "key Escape", "wait 1.1");
-		Assert.True(Shown("menu"));
-		Assert.False(Shown("settingDialogue"));
+		Showing("menu", "settingDialogue");
 	}
 
 	[Fact]
 	public void RedeemCode_CoinsOnceAndTheToastHides(){
 		Open();
 		Do("Menu_Manager DuiHuan", "type duihuanma nothing", "Menu_Manager DuiHuan");
-		Assert.False(Shown("ToastText"));
+		Showing("", "ToastText");
 		Assert.Equal(0, PlayerPrefs.GetInt("p_Cash"));
 
 		Do("type duihuanma wQVxqwbIDUK8gcit", "Menu_Manager DuiHuan", "Menu_Manager DuiHuan");
 		Assert.Equal(1000, PlayerPrefs.GetInt("p_Cash"));
 		Assert.Equal("兑换码已使用", Text("ToastText"));
 		Do("wait 1.9");
-		Assert.True(Shown("ToastText"));
+		Showing("ToastText", "");
 		Do("wait 0.2");
-		Assert.False(Shown("ToastText"));
+		Showing("", "ToastText");
 	}
 
 	[Theory]
@@ -342,11 +323,11 @@ public class MenuTests {
 		Open(savedKeys);
 		Do("type duihuanma 0tbRibpR6HAuslIZ", "Menu_Manager DuiHuan");
 		Assert.Equal(toast, Text("ToastText"));
-		Assert.True(Shown("ToastImage"));
+		Showing("ToastImage", "");
 		Assert.Equal(1, PlayerPrefs.GetInt("plane_1"));
 		Assert.Equal(codeUsed, PlayerPrefs.GetInt("DHM2"));
 		Do("Store_Manager plane1_click");
-		Assert.True(Shown("owned"));
+		Showing("owned", "");
 	}
 
 	[Theory]
