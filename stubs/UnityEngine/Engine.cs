@@ -79,7 +79,7 @@ namespace UnityEngine {
 
 	public static class Time {
 		public static float timeScale = 1;
-		public static float time { get; internal set; }
+		public static float time { get { return (float)PlayerLoop.clock; } }
 	}
 
 	public static class Screen {

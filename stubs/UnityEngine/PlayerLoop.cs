@@ -13,7 +13,7 @@ namespace UnityEngine {
 		static readonly List<Waiting> invokes = new List<Waiting>();
 		static readonly List<Waiting> coroutines = new List<Waiting>();
 		static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
-		static double clock;
+		internal static double clock;
 		static int frame;
 
 		class Waiting {
@@ -34,7 +34,6 @@ namespace UnityEngine {
 		public static void RunFrame(float seconds){
 			frame++;
 			clock += seconds;
-			Time.time = (float)clock;
 			Input.down.Clear();
 			Input.down.UnionWith(pressed);
 			pressed.Clear();
@@ -77,7 +76,6 @@ namespace UnityEngine {
 			Input.down.Clear();
 			clock = 0;
 			frame = 0;
-			Time.time = 0;
 			Application.quitRequested = false;
 			SceneManager.loadedScene = -1;
 		}
