@@ -9,9 +9,9 @@ public class Admanager : MonoBehaviour {
 	}
 
 	public void ShowAD(){
-		using(AndroidJavaClass js = new AndroidJavaClass("com.unity3d.player.UnityPlayer")){
-			using(AndroidJavaObject statManager = js.GetStatic<AndroidJavaObject> ("currentActivity")){
-				statManager.Call("ShowAD");
+		using(AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer")){
+			using(AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject> ("currentActivity")){
+				currentActivity.Call("ShowAD");
 			}
 		}
 	}

@@ -368,9 +368,9 @@ public class Store_Manager : MonoBehaviour{
 
 				}
 				else{
-					 using(AndroidJavaClass js = new AndroidJavaClass("com.unity3d.player.UnityPlayer")){
-						 using(AndroidJavaObject statManager = js.GetStatic<AndroidJavaObject> ("currentActivity")){
-							 statManager.Call("PlayVideo","1");
+					 using(AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer")){
+						 using(AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject> ("currentActivity")){
+							 currentActivity.Call("PlayVideo","1");
 						 }
 					 }
 				}
@@ -388,9 +388,9 @@ public class Store_Manager : MonoBehaviour{
 					price_container.SetActive(false);
 				}
 				else{
-					 using(AndroidJavaClass js = new AndroidJavaClass("com.unity3d.player.UnityPlayer")){
-						 using(AndroidJavaObject statManager = js.GetStatic<AndroidJavaObject> ("currentActivity")){
-							 statManager.Call("PlayVideo","2");
+					 using(AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer")){
+						 using(AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject> ("currentActivity")){
+							 currentActivity.Call("PlayVideo","2");
 						 }
 					 }
 				}
@@ -408,9 +408,9 @@ public class Store_Manager : MonoBehaviour{
 					price_container.SetActive(false);
 				}
 				else{
-					 using(AndroidJavaClass js = new AndroidJavaClass("com.unity3d.player.UnityPlayer")){
-						 using(AndroidJavaObject statManager = js.GetStatic<AndroidJavaObject> ("currentActivity")){
-							 statManager.Call("PlayVideo","3");
+					 using(AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer")){
+						 using(AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject> ("currentActivity")){
+							 currentActivity.Call("PlayVideo","3");
 						 }
 					 }
 				}
@@ -428,9 +428,9 @@ public class Store_Manager : MonoBehaviour{
 					price_container.SetActive(false);
 				}
 				else{
-					 using(AndroidJavaClass js = new AndroidJavaClass("com.unity3d.player.UnityPlayer")){
-						 using(AndroidJavaObject statManager = js.GetStatic<AndroidJavaObject> ("currentActivity")){
-							 statManager.Call("PlayVideo","4");
+					 using(AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer")){
+						 using(AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject> ("currentActivity")){
+							 currentActivity.Call("PlayVideo","4");
 						 }
 					 }
 				}
