@@ -125,7 +125,7 @@ public class Store_Manager : MonoBehaviour{
 				temp_bar_Number = 1;
 			}
 
-			Update_Life((10000 * temp_bar_Number));
+			Update_Life(10000 * temp_bar_Number);
 		}
 	}
 
@@ -293,9 +293,7 @@ public class Store_Manager : MonoBehaviour{
 		}
         
 		if(PlayerPrefs.HasKey("lastTime")){
-			string tempTime = PlayerPrefs.GetString("lastTime");
-			DateTime saveTime = System.Convert.ToDateTime(tempTime);
-			lastTime = saveTime;
+			lastTime = System.Convert.ToDateTime(PlayerPrefs.GetString("lastTime"));
 		}
         
         if(health_val >= 10000){
@@ -476,7 +474,7 @@ public class Store_Manager : MonoBehaviour{
 
 	private void disable_Alert(){
 		alert_cash.SetActive(false);
-		cash_not_enough.GetComponent<Text>().text = ("没有足够的金钱 !");
+		cash_not_enough.GetComponent<Text>().text = "没有足够的金钱 !";
 	}
 	//Plane selection;
 	private void plane_acessaries(int p_number){
