@@ -601,8 +601,8 @@ public class Menu_Manager : MonoBehaviour {
 	}
 
 	IEnumerator print_text(){
-		foreach (Text letter in mission) {
-			letter.text = string.Empty;
+		foreach (Text mission_text in mission) {
+			mission_text.text = string.Empty;
 		}
 		switch(level_number)
 		{
@@ -683,9 +683,9 @@ public class Menu_Manager : MonoBehaviour {
 	}
 
 	void disable_text(){
-		foreach (Text letter in mission) {
-			if (letter != mission [level_number - 1]) {
-				letter.enabled = false;
+		foreach (Text mission_text in mission) {
+			if (mission_text != mission [level_number - 1]) {
+				mission_text.enabled = false;
 			}
 		}
 	}
